@@ -392,9 +392,9 @@ public class CollisionManager : MonoBehaviour
 		int hundredths;
 		int seconds;
 		
-		// Convert.ToInt32 rounds to nearest (banker's rounding), so 59.6 gives 60 seconds and
-		// shows 01:00 while hundredths show 60.
-		speedInSeconds = System.Convert.ToInt32(time);
+		// Whole seconds are the seconds begun, cut from the time in whole hundredths so that they
+		// fall with the hundredths below: 59.6 shows 00:59:60.
+		speedInSeconds = System.Convert.ToInt32(System.Convert.ToSingle(time) * 100) / 100;
 		seconds = speedInSeconds%60;
 		minutes = speedInSeconds/60;   
 

@@ -74,8 +74,10 @@ public class YouWin : MonoBehaviour
 		else if ((RuntimeServices.EqualityOperator(RuntimeServices.GetProperty(car.GetComponent("CollisionManager"), "youWin"), true)) && aux == 1) {
 			poeiraParticule.emit = false;
 			aguaParticule.emit = false;
-			// This branch repeats every frame until the level changes.
 			LevelLoadFade.FadeAndLoadLevel("mainMenu", Color.black, 1f);
+			// Disabling stops further fade calls, since FadeAndLoadLevel would otherwise run again
+			// each frame and load the menu once for every fade.
+			enabled = false;
 		}
 	}
 
