@@ -233,20 +233,20 @@ namespace EngineHost
 			StringBuilder text = new StringBuilder();
 			List<Component> all = objects.SelectMany(g => g.components).ToList();
 			text.AppendLine(string.Format(CultureInfo.InvariantCulture, "scene {0}, time {1:F2} s, cursor {2}", scene, Time.time, Screen.showCursor ? "shown" : "hidden"));
-			List(text, "cameras", all.OfType<Camera>().Where(c => c.enabled).Select(c => c.name));
+			Line(text, "cameras", all.OfType<Camera>().Where(c => c.enabled).Select(c => c.name));
 			foreach (GUIText label in all.OfType<GUIText>().Where(t => t.enabled)) text.AppendLine("text " + label.name + ": \"" + label.text + "\" " + label.material.color);
 			foreach (GUITexture image in all.OfType<GUITexture>().Where(t => t.enabled)) text.AppendLine("texture " + image.name + ": " + Show(image.texture) + " " + image.color);
 			foreach (string drawn in gui) text.AppendLine("gui " + drawn);
-			List(text, "emitting", all.OfType<ParticleEmitter>().Where(p => p.emit).Select(p => p.name));
-			List(text, "playing", all.OfType<AudioSource>().Where(a => a.clipPlaying).Select(a => string.Format(CultureInfo.InvariantCulture, "{0} on {1} at volume {2:F2}", a.clip.name, a.name, a.volume)));
-			List(text, "heard", heard);
-			List(text, "loaded", loaded);
+			Line(text, "emitting", all.OfType<ParticleEmitter>().Where(p => p.emit).Select(p => p.name));
+			Line(text, "playing", all.OfType<AudioSource>().Where(a => a.clipPlaying).Select(a => string.Format(CultureInfo.InvariantCulture, "{0} on {1} at volume {2:F2}", a.clip.name, a.name, a.volume)));
+			Line(text, "heard", heard);
+			Line(text, "loaded", loaded);
 			foreach (string line in printed) text.AppendLine("print " + line);
 			heard.Clear(); loaded.Clear(); printed.Clear();
 			return text.ToString();
 		}
 
-		static void List(StringBuilder text, string what, IEnumerable<string> items)
+		static void Line(StringBuilder text, string what, IEnumerable<string> items)
 		{
 			if (items.Any()) text.AppendLine(what + ": " + string.Join(", ", items));
 		}
