@@ -112,8 +112,9 @@ namespace EngineHost
 			}
 			foreach (var (mover, other, message) in contacts.ToArray())
 			{
-				if (!message.StartsWith("OnTrigger")) SendAll(mover, message, new Collision { collider = other.GetComponent<Collider>() });
-				SendAll(other, message, message.StartsWith("OnTrigger") ? mover.GetComponent<Collider>() : new Collision { collider = mover.GetComponent<Collider>() });
+				bool trigger = message.StartsWith("OnTrigger");
+				if (!trigger) SendAll(mover, message, new Collision { collider = other.GetComponent<Collider>() });
+				SendAll(other, message, trigger ? mover.GetComponent<Collider>() : new Collision { collider = mover.GetComponent<Collider>() });
 			}
 			contacts.Clear();
 			if (hovered != null && hovered != pointed) SendAll(hovered, "OnMouseExit", null);
