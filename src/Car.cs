@@ -97,7 +97,7 @@ public class Car : MonoBehaviour {
 	/// <summary>
 	/// Wheels must carry a Wheel component, as each is linked back to this car here.
 	/// </summary>
-	public void Main() {
+	public void Start() {
 		rigidbody.centerOfMass = centerOfMass;
 		scriptWheelFL = (Wheel)wheelFL.GetComponent(typeof(Wheel));
 		scriptWheelFR = (Wheel)wheelFR.GetComponent(typeof(Wheel));

@@ -226,7 +226,7 @@ public class CollisionManager : MonoBehaviour
 		_isPaused = pauseGame.GetComponent<PauseGame>().pauseVisible;
 
 		if(_isPaused == false)
-			_inTime -= 0.1f;		
+			_inTime -= Time.deltaTime;		
 
 
 
@@ -361,14 +361,14 @@ public class CollisionManager : MonoBehaviour
 	public string getKM(object overallSpeed) {
 		
 		string km = System.Convert.ToString(overallSpeed) + string.Empty;
-		// Length minus one; values of three characters or fewer give an empty string, so speeds
-		// such as 0 or 1.5 show only the suffix.
+		// Length minus one, and where the decimal separator stands (-1 for a whole number).
 		int     km_Lenght = km.Length-1;
+		int point = km.IndexOfAny(new char[] {'.', ','});
 		int Lenght;
 		
-		// Drop the last characters of the speed text, keeping an empty string for short values.
-		if (km_Lenght > 2)   Lenght = km_Lenght - 2;
-		else  { Lenght = 0; km_Lenght = 0; }
+		// Keep every integer digit and at most two decimals of the speed text.
+		if (point >= 0 && km_Lenght > point + 2)   Lenght = point + 3;
+		else  Lenght = km_Lenght + 1;
 		
 		string rounded_KM = km.Substring(0,Lenght);
 		

@@ -3,7 +3,7 @@ using UnityEngine;
 [System.Serializable]
 public class Wheel : MonoBehaviour {
 	
-	// Set by Car.Main: the car this wheel belongs to and whether the motor drives it.
+	// Set by Car.Start: the car this wheel belongs to and whether the motor drives it.
 	public Car car;
 	public bool driven = false;
 	// Set by Car.FixedUpdate on driven wheels.

@@ -101,7 +101,6 @@ namespace EngineHost
 				if (behaviour.enabled && !behaviour.started)
 				{
 					behaviour.started = true;
-					Send(behaviour, "Main");
 					Send(behaviour, "Start");
 				}
 			if (Time.timeScale > 0)

@@ -100,9 +100,9 @@ public class GameTests
 	public void HudCountsDownFromThreeMinutesAndShowsSpeedAndItems()
 	{
 		PlayLevel1();
-		Assert.Equal("02:59:90", Text("Time"));
-		Wait(9);
-		Assert.Equal("02:59:00", Text("Time"));
+		Assert.Equal("02:59:98", Text("Time"));
+		Wait(50);
+		Assert.Equal("02:58:98", Text("Time"));
 		Assert.Equal("ITENS: 0", Text("Items"));
 		Host.SetAxis("Vertical", 1);
 		Wait(50);
@@ -116,7 +116,7 @@ public class GameTests
 		GameObject first = Host.Find("TimePoint1");
 		Touch("TimePoint1", "OnCollisionEnter");
 		Wait(1);
-		Assert.Equal("03:29:80", Text("Time"));
+		Assert.Equal("03:29:96", Text("Time"));
 		Assert.Equal("ITENS: 1", Text("Items"));
 		Assert.False(first);
 		Assert.Null(GameObject.FindWithTag("TimePoint1"));
@@ -153,7 +153,7 @@ public class GameTests
 		Assert.Equal("mainMenu", Host.scene);
 
 		PlayLevel1();
-		Wait(1810);
+		Wait(9010);
 		Assert.True(Get<GUIText>("GameOverText").enabled);
 		Assert.Equal("00:00:00", Text("Time"));
 		Wait(560);
@@ -293,7 +293,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void FormatTimeCutsWholeSecondsAndGetKmDropsTheLastDigitsAndTheSign()
+	public void FormatTimeCutsWholeSecondsAndGetKmKeepsTwoDecimalsAndDropsTheSign()
 	{
 		PlayLevel1();
 		CollisionManager manager = Get<CollisionManager>("Jeep");
@@ -302,17 +302,17 @@ public class GameTests
 		Assert.Equal("01:15:25", manager.FormatTime(75.25f));
 		Assert.Equal("21.34", manager.getKM(21.34567f));
 		Assert.Equal("21.34", manager.getKM(-21.34567f));
-		Assert.Equal("", manager.getKM(1.5f));
+		Assert.Equal("1.5", manager.getKM(1.5f));
 	}
 
 	[Fact]
 	public void UnderElevenSecondsTheTimeFlashesAndTheAlarmRepeatsWhenNothingElsePlays()
 	{
 		PlayLevel1();
-		Wait(1680);
+		Wait(8400);
 		Assert.Equal(Color.red, Get<GUIText>("Time").material.color);
 		Assert.DoesNotContain("alarm", Host.Describe());
-		Wait(20);
+		Wait(100);
 		HashSet<Color> colours = new HashSet<Color>();
 		for (int i = 0; i < 25; i++)
 		{
