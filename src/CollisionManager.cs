@@ -361,16 +361,16 @@ public class CollisionManager : MonoBehaviour
 	public string getKM(object overallSpeed) {
 		
 		string km = System.Convert.ToString(overallSpeed) + string.Empty;
-		// Length minus one, and where the decimal separator stands (-1 for a whole number).
-		int     km_Lenght = km.Length-1;
+		// The last index, and where the decimal separator stands (-1 for a whole number).
+		int     lastIndex = km.Length-1;
 		int point = km.IndexOfAny(new char[] {'.', ','});
-		int Lenght;
+		int length;
 		
 		// Keep every integer digit and at most two decimals of the speed text.
-		if (point >= 0 && km_Lenght > point + 2)   Lenght = point + 3;
-		else  Lenght = km_Lenght + 1;
+		if (point >= 0 && lastIndex > point + 2)   length = point + 3;
+		else  length = lastIndex + 1;
 		
-		string rounded_KM = km.Substring(0,Lenght);
+		string rounded_KM = km.Substring(0,length);
 		
 		// Use "." as the decimal separator.
 		rounded_KM = rounded_KM.Replace(",",".");
@@ -387,16 +387,16 @@ public class CollisionManager : MonoBehaviour
 	public string FormatTime(object time)
 	{
 		// Declare values
-		int speedInSeconds;
+		int totalSeconds;
 		int minutes;
 		int hundredths;
 		int seconds;
 		
 		// Whole seconds are the seconds begun, cut from the time in whole hundredths so that they
 		// fall with the hundredths below: 59.6 shows 00:59:60.
-		speedInSeconds = System.Convert.ToInt32(System.Convert.ToSingle(time) * 100) / 100;
-		seconds = speedInSeconds%60;
-		minutes = speedInSeconds/60;   
+		totalSeconds = System.Convert.ToInt32(System.Convert.ToSingle(time) * 100) / 100;
+		seconds = totalSeconds%60;
+		minutes = totalSeconds/60;   
 
 		
 		// Hundredths come from the full value, e.g. 75.25 gives 7525 % 100 = 25, shown as

@@ -77,26 +77,26 @@ public class Radar : MonoBehaviour
     /// </summary>
     public void drawBlip(object go, object aTexture)
     {
-        Vector3 position = centerObject.position;
-        object obj = RuntimeServices.GetProperty(go, "transform");
-        object property = RuntimeServices.GetProperty(obj, "position");
-        float distance = Vector3.Distance(position, (Vector3)property);
-        object x = RuntimeServices.InvokeBinaryOperator("op_Subtraction", position.x, RuntimeServices.GetProperty(property, "x"));
-        object y = RuntimeServices.InvokeBinaryOperator("op_Subtraction", position.z, RuntimeServices.GetProperty(property, "z"));
+        Vector3 centerPosition = centerObject.position;
+        object goTransform = RuntimeServices.GetProperty(go, "transform");
+        object goPosition = RuntimeServices.GetProperty(goTransform, "position");
+        float distance = Vector3.Distance(centerPosition, (Vector3)goPosition);
+        object deltaX = RuntimeServices.InvokeBinaryOperator("op_Subtraction", centerPosition.x, RuntimeServices.GetProperty(goPosition, "x"));
+        object deltaZ = RuntimeServices.InvokeBinaryOperator("op_Subtraction", centerPosition.z, RuntimeServices.GetProperty(goPosition, "z"));
         // 57.29578 converts radians to degrees. Subtracting 270 and the player's yaw rotates the
         // offset so the map turns with the player.
-        float num = Mathf.Atan2(RuntimeServices.UnboxSingle(x), RuntimeServices.UnboxSingle(y)) * 57.29578f - 270 - centerObject.eulerAngles.y;
-        float num2 = distance * Mathf.Cos(num * (Mathf.PI / 180f));
-        float num3 = distance * Mathf.Sin(num * (Mathf.PI / 180f));
-        num2 *= mapScale;
-        num3 *= mapScale;
+        float angle = Mathf.Atan2(RuntimeServices.UnboxSingle(deltaX), RuntimeServices.UnboxSingle(deltaZ)) * 57.29578f - 270 - centerObject.eulerAngles.y;
+        float blipX = distance * Mathf.Cos(angle * (Mathf.PI / 180f));
+        float blipY = distance * Mathf.Sin(angle * (Mathf.PI / 180f));
+        blipX *= mapScale;
+        blipY *= mapScale;
         // Blips farther than half the map width, converted back to world units, are skipped. For
         // example, a 192 px map at scale 0.3 cuts off at 320 units.
         if (!(distance > mapWidth * 0.5f / mapScale))
         {
             // The 4x4 rect's top-left corner sits on the computed point, so blips are offset down
             // and right by their own size.
-            GUI.DrawTexture(new Rect(mapCenter.x + num2, mapCenter.y + num3, 4f, 4f), (Texture)RuntimeServices.Coerce(aTexture, typeof(Texture)));
+            GUI.DrawTexture(new Rect(mapCenter.x + blipX, mapCenter.y + blipY, 4f, 4f), (Texture)RuntimeServices.Coerce(aTexture, typeof(Texture)));
         }
     }
 
@@ -110,14 +110,14 @@ public class Radar : MonoBehaviour
         EnemyPositionRadar enemyPositionRadar = null;
         float num = float.PositiveInfinity;
         Vector3 vector = base.transform.position;
-        GameObject gameObject = GameObject.FindWithTag("TimePoint1");
-        GameObject gameObject2 = GameObject.FindWithTag("TimePoint2");
-        GameObject gameObject3 = GameObject.FindWithTag("TimePoint3");
-        GameObject gameObject4 = GameObject.FindWithTag("TimePoint4");
-        GameObject gameObject5 = GameObject.FindWithTag("TimePoint5");
-        GameObject gameObject6 = GameObject.FindWithTag("TimePoint6");
-        GameObject gameObject7 = GameObject.FindWithTag("TimePoint7");
-        if (gameObject != null)
+        GameObject timePoint1 = GameObject.FindWithTag("TimePoint1");
+        GameObject timePoint2 = GameObject.FindWithTag("TimePoint2");
+        GameObject timePoint3 = GameObject.FindWithTag("TimePoint3");
+        GameObject timePoint4 = GameObject.FindWithTag("TimePoint4");
+        GameObject timePoint5 = GameObject.FindWithTag("TimePoint5");
+        GameObject timePoint6 = GameObject.FindWithTag("TimePoint6");
+        GameObject timePoint7 = GameObject.FindWithTag("TimePoint7");
+        if (timePoint1 != null)
         {
             // The texture is reset for each enemy, so one chasing enemy doesn't mark the next.
             texture = blip;
@@ -125,100 +125,100 @@ public class Radar : MonoBehaviour
             {
                 // With checkAIscript on, every tagged object must carry EnemyPositionRadar,
                 // because isChasing is read from it without a check.
-                enemyPositionRadar = (EnemyPositionRadar)gameObject.GetComponent("EnemyPositionRadar");
+                enemyPositionRadar = (EnemyPositionRadar)timePoint1.GetComponent("EnemyPositionRadar");
                 // distancia is overwritten per enemy, so after the pass it holds the value from
                 // the last tag found.
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint1.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject, texture);
+            drawBlip(timePoint1, texture);
         }
-        if (gameObject2 != null)
+        if (timePoint2 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject2.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject2.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint2.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint2.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject2, texture);
+            drawBlip(timePoint2, texture);
         }
-        if (gameObject3 != null)
+        if (timePoint3 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject3.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject3.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint3.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint3.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject3, texture);
+            drawBlip(timePoint3, texture);
         }
-        if (gameObject4 != null)
+        if (timePoint4 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject4.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject4.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint4.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint4.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject4, texture);
+            drawBlip(timePoint4, texture);
         }
-        if (gameObject5 != null)
+        if (timePoint5 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject5.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject5.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint5.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint5.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject5, texture);
+            drawBlip(timePoint5, texture);
         }
-        if (gameObject6 != null)
+        if (timePoint6 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject6.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject6.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint6.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint6.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject6, texture);
+            drawBlip(timePoint6, texture);
         }
-        if (gameObject7 != null)
+        if (timePoint7 != null)
         {
             texture = blip;
             if (checkAIscript)
             {
-                enemyPositionRadar = (EnemyPositionRadar)gameObject7.GetComponent("EnemyPositionRadar");
-                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(gameObject7.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
+                enemyPositionRadar = (EnemyPositionRadar)timePoint7.GetComponent("EnemyPositionRadar");
+                distancia = RuntimeServices.UnboxSingle(UnityRuntimeServices.Invoke(timePoint7.GetComponent("EnemyPositionRadar"), "getDistancia", new object[0], typeof(MonoBehaviour)));
                 if (enemyPositionRadar.isChasing)
                 {
                     texture = blipChasing;
                 }
             }
-            drawBlip(gameObject7, texture);
+            drawBlip(timePoint7, texture);
         }
     }
 

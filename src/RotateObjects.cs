@@ -13,8 +13,8 @@ public class RotateObjects : MonoBehaviour
     public void Update()
     {
         // Degrees per second around local Y, independent of frame rate.
-        float x = Time.deltaTime * speed;
-        base.transform.Rotate(0f, x, 0f);
+        float angle = Time.deltaTime * speed;
+        base.transform.Rotate(0f, angle, 0f);
     }
 
     public void Main()

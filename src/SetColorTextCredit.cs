@@ -43,9 +43,9 @@ public class SetColorTextCredit : MonoBehaviour
     {
         if (!isOver)
         {
-            float num = 1.5f;
+            float duration = 1.5f;
             // t runs 0 to 1 and back, with each sweep taking 1.5 seconds, pulsing yellow to black.
-            float t = Mathf.PingPong(Time.time, num) / num;
+            float t = Mathf.PingPong(Time.time, duration) / duration;
             credit.material.color = Color.Lerp(Color.yellow, Color.black, t);
         }
         else

@@ -42,9 +42,9 @@ public class SetColorTextNew : MonoBehaviour
     {
         if (!isOver)
         {
-            float num = 1.5f;
+            float duration = 1.5f;
             // t runs 0 to 1 and back, with each sweep taking 1.5 seconds, pulsing black to red.
-            float t = Mathf.PingPong(Time.time, num) / num;
+            float t = Mathf.PingPong(Time.time, duration) / duration;
             newGame.material.color = Color.Lerp(Color.black, Color.red, t);
         }
         else

@@ -35,20 +35,20 @@ public class SmoothFollow : MonoBehaviour
         {
             return;
         }
-        float angle = target.eulerAngles.y;
-        float num = target.position.y + height;
-        float y = base.transform.eulerAngles.y;
-        float y2 = base.transform.position.y;
+        float wantedAngle = target.eulerAngles.y;
+        float wantedHeight = target.position.y + height;
+        float currentAngle = base.transform.eulerAngles.y;
+        float currentHeight = base.transform.position.y;
         // Only yaw and height are damped. With damping 3 at 0.02 s per frame, each step covers 6%
         // of the gap. LerpAngle wraps, so 350 to 10 turns through 20 degrees.
-        y = Mathf.LerpAngle(y, angle, rotationDamping * Time.deltaTime);
-        y2 = Mathf.Lerp(y2, num, heightDamping * Time.deltaTime);
-        Quaternion quaternion = Quaternion.Euler(0f, y, 0f);
+        currentAngle = Mathf.LerpAngle(currentAngle, wantedAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+        Quaternion currentRotation = Quaternion.Euler(0f, currentAngle, 0f);
         base.transform.position = target.position;
         // The horizontal distance is snapped every frame, never damped.
-        base.transform.position -= quaternion * Vector3.forward * distance;
+        base.transform.position -= currentRotation * Vector3.forward * distance;
         Vector3 position = base.transform.position;
-        position.y = y2;
+        position.y = currentHeight;
         base.transform.position = position;
         base.transform.LookAt(target);
     }

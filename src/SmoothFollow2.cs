@@ -39,26 +39,26 @@ public class SmoothFollow2 : MonoBehaviour
         }
         // Heading comes from the target's rigidbody velocity, not its facing, so a rigidbody is
         // required.
-        float f = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;
+        float wantedAngle = Quaternion.LookRotation(target.rigidbody.velocity).eulerAngles.y;
         // Horizontal input in the range -1 to 1 adds up to turnFromInput degrees. The default of 0
         // disables it.
-        f += Input.GetAxis("Horizontal") * turnFromInput;
-        float num = target.position.y + height;
-        float y = base.transform.eulerAngles.y;
-        float y2 = base.transform.position.y;
-        y = Mathf.LerpAngle(y, f, rotationDamping * Time.deltaTime);
-        y2 = Mathf.Lerp(y2, num, heightDamping * Time.deltaTime);
+        wantedAngle += Input.GetAxis("Horizontal") * turnFromInput;
+        float wantedHeight = target.position.y + height;
+        float currentAngle = base.transform.eulerAngles.y;
+        float currentHeight = base.transform.position.y;
+        currentAngle = Mathf.LerpAngle(currentAngle, wantedAngle, rotationDamping * Time.deltaTime);
+        currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
         // EulerAngles takes radians, hence the degree-to-radian conversion.
-        Quaternion quaternion = Quaternion.EulerAngles(0f, y * (Mathf.PI / 180f), 0f);
-        Vector3 position = target.position;
+        Quaternion currentRotation = Quaternion.EulerAngles(0f, currentAngle * (Mathf.PI / 180f), 0f);
+        Vector3 pivot = target.position;
         // targetHeight raises both the orbit pivot and the look-at point.
-        position.y += targetHeight;
+        pivot.y += targetHeight;
+        base.transform.position = pivot;
+        base.transform.position -= currentRotation * Vector3.forward * distance;
+        Vector3 position = base.transform.position;
+        position.y = currentHeight;
         base.transform.position = position;
-        base.transform.position -= quaternion * Vector3.forward * distance;
-        Vector3 position2 = base.transform.position;
-        position2.y = y2;
-        base.transform.position = position2;
-        base.transform.LookAt(position);
+        base.transform.LookAt(pivot);
     }
 
     public void Main()
