@@ -99,10 +99,10 @@ public class Car : MonoBehaviour {
 	/// </summary>
 	public void Start() {
 		rigidbody.centerOfMass = centerOfMass;
-		scriptWheelFL = (Wheel)wheelFL.GetComponent(typeof(Wheel));
-		scriptWheelFR = (Wheel)wheelFR.GetComponent(typeof(Wheel));
-		scriptWheelBL = (Wheel)wheelBL.GetComponent(typeof(Wheel));
-		scriptWheelBR = (Wheel)wheelBR.GetComponent(typeof(Wheel));
+		scriptWheelFL = wheelFL.GetComponent<Wheel>();
+		scriptWheelFR = wheelFR.GetComponent<Wheel>();
+		scriptWheelBL = wheelBL.GetComponent<Wheel>();
+		scriptWheelBR = wheelBR.GetComponent<Wheel>();
 		
 		scriptWheelFL.car = this;
 		scriptWheelFR.car = this;

@@ -130,12 +130,12 @@ public class CollisionManager : MonoBehaviour
 			// Set true so Update's speed-based dust branches no longer switch dust back on.
 			hitAgua = true;
 
-			((Behaviour)GetComponent("Car")).enabled = false;
-			((Behaviour)blWhell.GetComponent("Wheel")).enabled = false;
-			((Behaviour)brWhell.GetComponent("Wheel")).enabled = false;
-			((Behaviour)flWhell.GetComponent("Wheel")).enabled = false;
-			((Behaviour)frWhell.GetComponent("Wheel")).enabled = false;
-			((Behaviour)cameraJeep.GetComponent("SmoothFollow2")).enabled = false;
+			GetComponent<Car>().enabled = false;
+			blWhell.GetComponent<Wheel>().enabled = false;
+			brWhell.GetComponent<Wheel>().enabled = false;
+			flWhell.GetComponent<Wheel>().enabled = false;
+			frWhell.GetComponent<Wheel>().enabled = false;
+			cameraJeep.GetComponent<SmoothFollow2>().enabled = false;
 		}
 
 		verifyTimePoint(hit);
@@ -413,8 +413,7 @@ public class CollisionManager : MonoBehaviour
 	/// Each checkpoint adds its own bonus (30, 30, 20, 15, 20, 15, 90 seconds), is destroyed, and
 	/// spawns the next; the seventh spawns the first again, so the count can pass seven.
 	/// </summary>
-	public void verifyTimePoint(object hit){
-		Collision collision = (Collision)hit;
+	public void verifyTimePoint(Collision collision){
 
 		if(collision.collider.tag == "TimePoint1")
 		{

@@ -52,7 +52,7 @@ public class GameOver : MonoBehaviour {
 			cameraJeep.GetComponent<AudioListener>().enabled = false;
 			cameraJeep.GetComponent<SmoothFollow2>().enabled = false;
 			// 5 * 8 = 40 degrees per second around the car's up axis, scaled by frame time.
-			cameraGameOver.transform.RotateAround(car.position, car.up, (5) * (Time.deltaTime * 8));
+			cameraGameOver.transform.RotateAround(car.position, car.up, 5 * (Time.deltaTime * 8));
 			StartCoroutine(Wait());
 			
 		}else if(car.GetComponent<CollisionManager>().gameOver == true && aux == 1){

@@ -50,9 +50,8 @@ public class LevelLoadFade : MonoBehaviour
 	{
 		// The fader must survive LoadLevel to fade the new scene back in.
 		DontDestroyOnLoad(gameObject);
-		int count = 0;
 		Color color = guiTexture.color;
-		color.a = count;
+		color.a = 0;
 		guiTexture.color = color;
 		// Alpha rises from 0 to 1 over fadeLength seconds. With fadeLength 1.0, halfway gives
 		// about 0.5.
@@ -62,8 +61,7 @@ public class LevelLoadFade : MonoBehaviour
   			guiTexture.color = color;
     		yield return 0;
 		}
-		count = 1;
-		color.a = count;
+		color.a = 1;
 		guiTexture.color = color;
 		
 		// Waits one frame at full opacity before loading, so the screen is covered.
@@ -83,8 +81,7 @@ public class LevelLoadFade : MonoBehaviour
   			guiTexture.color = color;
     		yield return 0;
 		}
-		count = 0;
-		color.a = count;
+		color.a = 0;
 		guiTexture.color = color;
 		
 		yield return 0;

@@ -87,7 +87,7 @@ public class MiniMap : MonoBehaviour {
 				isDisabled = false;
             }
 			if(count == 3){
-				count = count - count;
+				count = 0;
 				mapOpen = true;
 				isDisabled = true;
 				isMaximized           = false;

@@ -61,8 +61,6 @@ public class Radar : MonoBehaviour
 
     public void OnGUI()
     {
-        float centerObjectX = centerObject.transform.position.x * mapScale;
-        float centerObjectZ = centerObject.transform.position.z * mapScale;
         // Draw order matters: the background first, then the enemies, with the player blip last so
         // it stays on top.
         GUI.DrawTexture(new Rect(mapCenter.x - mapWidth / 2, mapCenter.y - mapHeight / 2, mapWidth, mapHeight), radarBG);
@@ -108,8 +106,6 @@ public class Radar : MonoBehaviour
     {
         Texture texture = blip;
         EnemyPositionRadar enemyPositionRadar = null;
-        float num = float.PositiveInfinity;
-        Vector3 vector = base.transform.position;
         GameObject timePoint1 = GameObject.FindWithTag("TimePoint1");
         GameObject timePoint2 = GameObject.FindWithTag("TimePoint2");
         GameObject timePoint3 = GameObject.FindWithTag("TimePoint3");

@@ -21,10 +21,8 @@ public class WaitMusicInLevelMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		WaitMusicInLevelMenu _self_ = this;
-
 		// A new Wait starts every frame until one sets aux, so many run at once.
-		if (!aux) StartCoroutine_Auto(_self_.Wait());
+		if (!aux) StartCoroutine_Auto(Wait());
 	}
 
 	public virtual IEnumerator Wait()

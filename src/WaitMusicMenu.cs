@@ -14,10 +14,8 @@ public class WaitMusicMenu : MonoBehaviour
 
 	public virtual void Update()
 	{
-		WaitMusicMenu _self_ = this;
-
 		// A new Wait starts every frame until the first one, after two seconds, sets aux.
-		if (!aux) StartCoroutine_Auto(_self_.Wait());
+		if (!aux) StartCoroutine_Auto(Wait());
 	}
 
 	public virtual IEnumerator Wait()

@@ -15,13 +15,11 @@ public class WaitMusicMenuController : MonoBehaviour
 
 	public virtual void Update()
 	{
-		WaitMusicMenuController _self_ = this;
-
 		if (!aux)
 		{
 			// Both start every frame until a setEnabled finishes and sets aux.
-			StartCoroutine_Auto(_self_.setEnabled());
-			StartCoroutine_Auto(_self_.setRadarEnabled());
+			StartCoroutine_Auto(setEnabled());
+			StartCoroutine_Auto(setRadarEnabled());
 		}
 	}
 

@@ -65,7 +65,7 @@ public class YouWin : MonoBehaviour
 
 			// Runs every frame in this branch, so the camera turns 5 * 8 = 40 degrees per second
 			// around the car's up axis, about 0.67 degrees per frame at 60 fps.
-			camerayouWin.transform.RotateAround(car.position, car.transform.up, ((float)5) * (Time.deltaTime * 8));
+			camerayouWin.transform.RotateAround(car.position, car.transform.up, 5 * (Time.deltaTime * 8));
 
 			// A new Wait starts on every frame while aux is 0. The first one to finish after 9.5
 			// seconds sets aux to 1 and ends this branch.
