@@ -81,11 +81,10 @@ public class Radar : MonoBehaviour
         float distance = Vector3.Distance(centerPosition, (Vector3)goPosition);
         object deltaX = RuntimeServices.InvokeBinaryOperator("op_Subtraction", centerPosition.x, RuntimeServices.GetProperty(goPosition, "x"));
         object deltaZ = RuntimeServices.InvokeBinaryOperator("op_Subtraction", centerPosition.z, RuntimeServices.GetProperty(goPosition, "z"));
-        // 57.29578 converts radians to degrees. Subtracting 270 and the player's yaw rotates the
-        // offset so the map turns with the player.
-        float angle = Mathf.Atan2(RuntimeServices.UnboxSingle(deltaX), RuntimeServices.UnboxSingle(deltaZ)) * 57.29578f - 270 - centerObject.eulerAngles.y;
-        float blipX = distance * Mathf.Cos(angle * (Mathf.PI / 180f));
-        float blipY = distance * Mathf.Sin(angle * (Mathf.PI / 180f));
+        // Subtracting 270 and the player's yaw rotates the offset so the map turns with the player.
+        float angle = Mathf.Atan2(RuntimeServices.UnboxSingle(deltaX), RuntimeServices.UnboxSingle(deltaZ)) * Mathf.Rad2Deg - 270 - centerObject.eulerAngles.y;
+        float blipX = distance * Mathf.Cos(angle * Mathf.Deg2Rad);
+        float blipY = distance * Mathf.Sin(angle * Mathf.Deg2Rad);
         blipX *= mapScale;
         blipY *= mapScale;
         // Blips farther than half the map width, converted back to world units, are skipped. For

@@ -49,7 +49,7 @@ public class SmoothFollow2 : MonoBehaviour
         currentAngle = Mathf.LerpAngle(currentAngle, wantedAngle, rotationDamping * Time.deltaTime);
         currentHeight = Mathf.Lerp(currentHeight, wantedHeight, heightDamping * Time.deltaTime);
         // EulerAngles takes radians, hence the degree-to-radian conversion.
-        Quaternion currentRotation = Quaternion.EulerAngles(0f, currentAngle * (Mathf.PI / 180f), 0f);
+        Quaternion currentRotation = Quaternion.EulerAngles(0f, currentAngle * Mathf.Deg2Rad, 0f);
         Vector3 pivot = target.position;
         // targetHeight raises both the orbit pivot and the look-at point.
         pivot.y += targetHeight;
