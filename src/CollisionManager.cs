@@ -370,17 +370,17 @@ public class CollisionManager : MonoBehaviour
 		if (point >= 0 && lastIndex > point + 2)   length = point + 3;
 		else  length = lastIndex + 1;
 		
-		string rounded_KM = km.Substring(0,length);
+		string cut_KM = km.Substring(0,length);
 		
 		// Use "." as the decimal separator.
-		rounded_KM = rounded_KM.Replace(",",".");
+		cut_KM = cut_KM.Replace(",",".");
 		
 		// If the speed is a negative number, remove the minus sign.
-		rounded_KM = rounded_KM.Replace("-",string.Empty);
+		cut_KM = cut_KM.Replace("-",string.Empty);
 		
 		
 		// Return the outcome to speedometer!
-		return rounded_KM;
+		return cut_KM;
 		
 	}
 
